@@ -25,5 +25,7 @@ public class LoadingBarText : MonoBehaviour {
 	}
 
 	void OnGUI() {
+		if( ShowText )
+			GUI.Label( m_Rect, Text, m_GUIStyle );
 	}
 }

@@ -1,13 +1,6 @@
 using TrainDS;
 using UnityEngine;
 
-public enum Direction
-{
-	Right,
-	Up,
-	Forward
-}
-
 /// <summary>
 /// Moves this object every frame along one of its own axes, stopping while the train is paused.
 /// </summary>
