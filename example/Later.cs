@@ -2,12 +2,10 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public static void Track() { MainCamera(); }
 	public static void Questions() { MainCamera(); }
 	public static void Score() { MainCamera(); }
 	public static void Interest() { MainCamera(); }
 	public static void Inscription() { MainCamera(); }
 	public static void Path() { MainCamera(); }
-	public static GameObject AnimSceneLoadingStation() { return null; }
 	public static GameObject PathPoint() { return null; }
 }

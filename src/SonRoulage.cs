@@ -16,6 +16,6 @@ public class SonRoulage : MonoBehaviour
     {
         // Volume rises linearly with speed until it reaches full volume at 60 km/h. For example,
         // 30 km/h gives 0.5.
-        m_AudioSource.volume = Mathf.Clamp01(TrainDS.Train.Instance.VitKM / 60);
+        m_AudioSource.volume = Mathf.Clamp01(TrainDS.Train.Instance.VitKM / 60f);
     }
 }

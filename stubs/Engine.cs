@@ -211,10 +211,11 @@ namespace UnityEngine
 				.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
 		}
 
+		/// <summary>Calls the message on each behaviour that has had its Start.</summary>
 		static void Broadcast(string message)
 		{
 			foreach (var b in Behaviours())
-				if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy)
+				if (b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy)
 					Call(b, message);
 		}
 

@@ -23,6 +23,29 @@ public sealed class Game
 	/// <summary>A game started and past the loader, on the level menu.</summary>
 	public static Game Menu(string language = "FR") { return new Game(language).Do("wait 0.1"); }
 
+	/// <summary>A run on the track in that language and level, the departure procedure over.</summary>
+	public static Game Track(string language = "FR", TrainDS.ScenarioDS.TypeLevel level = TrainDS.ScenarioDS.TypeLevel.DEBUTANT)
+	{
+		TrainDS.ScenarioDS.Langue = language == "FR" ? TrainDS.ScenarioDS.TypeLangue.FR : TrainDS.ScenarioDS.TypeLangue.NL;
+		TrainDS.ScenarioDS.Level = level;
+		return new Game(language).Do("load track", "tap AnimSceneDebut/OK", "tap AnimSceneDebut/OK", "wait 7.2");
+	}
+
+	/// <summary>Puts the train (the main camera) at z on the line, instead of driving there.</summary>
+	public Game At(float z)
+	{
+		Camera.main.transform.position = new Vector3(0, 2, z);
+		return Do("wait 0.1");
+	}
+
+	/// <summary>Slides the lever from the brake zone's middle to that height in pixels; the notch stays.</summary>
+	public Game Lever(int y)
+	{
+		return Do("touch 1150 400", "move 1150 " + y, "release");
+	}
+
+	public static TrainDS.Train Train { get { return TrainDS.Train.Instance; } }
+
 	/// <summary>Runs typed commands, as on the example's standard input.</summary>
 	public Game Do(params string[] commands)
 	{

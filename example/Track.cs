@@ -1,0 +1,147 @@
+// The host's part: the track scene and the loading station prefab. The camera is the train; the
+// trigger zones lie along z in the order of the line.
+using TrainDS.BoxEvent;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	/// <summary>A trigger box across the line, from z to z + length.</summary>
+	static GameObject Zone(string name, float z, float length)
+	{
+		GameObject go = Obj(name, null, 0, 2, z + length / 2);
+		var box = go.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(10, 10, length);
+		return go;
+	}
+
+	static Texture[] Textures(params string[] names)
+	{
+		var t = new Texture[names.Length];
+		for (int i = 0; i < names.Length; i++)
+			t[i] = Tex(names[i]);
+		return t;
+	}
+
+	public static void Track()
+	{
+		GameObject cam = MainCamera();
+		cam.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+		cam.AddComponent<Skybox>().material = new Material { name = "day" };
+		Inactive(Obj("Phares", cam.transform));
+
+		Transform gui = Obj("GUI").transform;
+		GUIText speed = Text("Speed", gui, 0.5f, 0.92f);
+		Text("Hour", gui, 0.92f, 0.95f).gameObject.AddComponent<Hour>();
+
+		GameObject doors = Obj("Door", gui);
+		Gui("DoorClose", doors.transform, 0.06f, 0.2f, 0.07f, 0.1f);
+		Gui("DoorLeft", doors.transform, 0.06f, 0.35f, 0.07f, 0.1f);
+		Gui("DoorRight", doors.transform, 0.14f, 0.35f, 0.07f, 0.1f);
+		var door = doors.AddComponent<Door>();
+		door.doorClose = Tex("doorClose");
+		door.doorCloseLight = Tex("doorCloseLight");
+		door.doorLeft = Tex("doorLeft");
+		door.doorLeftLight = Tex("doorLeftLight");
+		door.doorRight = Tex("doorRight");
+		door.doorRightLight = Tex("doorRightLight");
+
+		GameObject arrow = Inactive(Gui("RedArrow", gui, 0.3f, 0.23f, 0.05f, 0.05f, Tex("redArrow")).gameObject);
+		arrow.AddComponent<RedArrow>();
+		GUITexture tblButton = Gui("TBL", gui, 0.3f, 0.1f, 0.1f, 0.1f, Tex("tbl"));
+		tblButton.gameObject.AddComponent<AudioSource>().clip = Clip("airBrake", 3);
+		var tbl = tblButton.gameObject.AddComponent<TBL>();
+		tbl.tbl = tblButton.texture;
+		tbl.tblYellow = Tex("tblYellow");
+		tbl.tblYellowPressed = Tex("tblYellowPressed");
+		tbl.tblRed = Tex("tblRed");
+		tbl.tblRedPressed = Tex("tblRedPressed");
+		tbl.redArrow = arrow;
+
+		GUITexture lever = Gui("BoutonManipulateur", gui, 0.9f, 0.5f, 0.06f, 0.04f, Tex("lever"));
+		var engine = lever.gameObject.AddComponent<AudioSource>();
+		engine.clip = Clip("engine", 2);
+		engine.loop = true;
+		var brake = lever.gameObject.AddComponent<AudioSource>();
+		brake.clip = Clip("brake", 1.5f);
+		var bm = lever.gameObject.AddComponent<ButtonManipulator>();
+		bm.breakZone = Gui("BreakZone", gui, 0.9f, 0.5f, 0.08f, 0.7f, Tex("breakZone")).gameObject;
+		bm.smiley = Gui("Smiley", gui, 0.5f, 0.75f, 0.06f, 0.1f).gameObject;
+		bm.smileyTexure = Textures("smiley0", "smiley1", "smiley2", "smiley3", "smiley4");
+		bm.audioAcceleration = engine;
+		bm.audioDeceleration = brake;
+
+		Gui("SpeedLimitInfo", gui, 0.6f, 0.92f, 0.06f, 0.1f, Tex("speedLimit40")).gameObject.AddComponent<SpeedLimitInfo>().speedLimit160 = Tex("speedLimit160");
+		var greenSound = Obj("GreenSound", gui).AddComponent<GreenSound>();
+		greenSound.klaxon = Clip("ding", 1);
+		GUITexture horn = Gui("Klaxon", gui, 0.45f, 0.1f, 0.08f, 0.1f, Tex("klaxon"));
+		var klaxon = horn.gameObject.AddComponent<Klaxon>();
+		klaxon.klaxon = Clip("klaxon", 1.5f);
+		klaxon.tKlaxonHover = Tex("klaxonHover");
+
+		var consommation = Obj("Consommation", gui).AddComponent<Consommation>();
+		consommation.powerInfo = Text("Power", consommation.transform, 0.62f, 0.95f).gameObject;
+		consommation.bar = Gui("Bar", consommation.transform, 0.695f, 0.95f, 0.01f, 0.03f, Tex("bar")).gameObject;
+
+		var pause = Obj("PauseButton", gui).AddComponent<PauseButton>();
+		pause.PauseButtonRect = new Rect(0.9f, 0.02f, 0.08f, 0.1f);
+		pause.PauseButtonTexturePause = Tex("pause");
+		pause.PauseButtonTexturePlay = Tex("play");
+		pause.PauseIndicationRect = new Rect(0.35f, 0.35f, 0.3f, 0.3f);
+		pause.PauseIndicationTexture = Tex("pauseIndication");
+
+		GameObject rolling = Obj("SonRoulage", gui);
+		rolling.AddComponent<AudioSource>().clip = Clip("roulage", 4);
+		rolling.AddComponent<SonRoulage>();
+		Obj("PauseSound", gui).AddComponent<PauseSound>().asTab = new[] {
+			rolling.GetComponent<AudioSource>(), engine, brake, horn.GetComponent<AudioSource>(), greenSound.GetComponent<AudioSource>() };
+		Obj("DebugHUD", gui).AddComponent<DebugHUD>();
+		Obj("WarningMessageAlert", gui).AddComponent<WarningMessageAlert>();
+
+		GUITexture warnings = Gui("WarningMessages", null, 0.5f, 0.5f, 1, 1);
+		warnings.gameObject.AddComponent<WarningMessages>();
+		Inactive(Gui("OK", warnings.transform, 0.4f, -0.4f, 0.12f, 0.08f, Tex("OK")).gameObject);
+		Obj("Area Light").AddComponent<Light>();
+
+		Transform lights = Obj("Feux").transform;
+		GUITexture sheet = Gui("AnimSceneDebut", null, 0.5f, 0.5f, 1, 1);
+		var debut = sheet.gameObject.AddComponent<AnimSceneDebut>();
+		debut.okBtn = Gui("OK", sheet.transform, 0.4f, -0.4f, 0.12f, 0.08f, Tex("OK")).gameObject;
+		debut.returnBtn = Gui("Return", sheet.transform, -0.4f, -0.4f, 0.12f, 0.08f, Tex("Return")).gameObject;
+		debut.startFRMobile = Tex("startFRMobile", 1024, 768);
+		debut.startNLMobile = Tex("startNLMobile", 1024, 768);
+		debut.stationFR = Tex("stationFR", 1024, 768);
+		debut.stationNL = Tex("stationNL", 1024, 768);
+		debut.feuRouge = Gui("Rouge", lights, 0.7f, 0.85f, 0.03f, 0.05f, Tex("feuRouge")).gameObject;
+		debut.feuVert = Inactive(Gui("Vert", lights, 0.74f, 0.85f, 0.03f, 0.05f, Tex("feuVert")).gameObject);
+		debut.feuPtr = Inactive(Gui("Ptr", lights, 0.78f, 0.85f, 0.03f, 0.05f, Tex("feuPtr")).gameObject);
+		debut.feuLed = Inactive(Gui("Led", lights, 0.82f, 0.85f, 0.03f, 0.05f, Tex("feuLed")).gameObject);
+		debut.greenSound = greenSound;
+
+		Obj("Jeff").AddComponent<Jeff>().speedInfo = speed.gameObject;
+		GameObject controleur = Inactive(Obj("Controleur", null, 2, 0, 760));
+		controleur.AddComponent<Animation>().clips.Add("Walk");
+		controleur.AddComponent<AnimationControleur>();
+
+		Zone("InnerStation", -10, 20).AddComponent<InnerStationEvent>();
+		Zone("LoadingStation", 700, 100).AddComponent<LoadingStationEvent>().controleur = controleur;
+		Zone("Marqueur", 760, 20).AddComponent<MarqueurEvent>();
+		Zone("PassengersInner", 850, 4).AddComponent<PassengersInnerEvent>();
+		Zone("EndLevel06", 900, 4).AddComponent<EndLevelEvent>().loadIf = TrainDS.ScenarioDS.TypeTemps.MIN06;
+		Zone("EndLevel12", 950, 4).AddComponent<EndLevelEvent>().loadIf = TrainDS.ScenarioDS.TypeTemps.MIN12;
+	}
+
+	/// <summary>The info sheet of the loading station, made when the left doors open inside its marker.</summary>
+	public static GameObject AnimSceneLoadingStation()
+	{
+		GUITexture sheet = Gui("AnimSceneLoadingStation", null, 0.5f, 0.5f, 1, 1);
+		sheet.gameObject.AddComponent<AudioSource>();
+		var station = sheet.gameObject.AddComponent<AnimSceneLoadingStation>();
+		station.okBtn = Gui("OK", sheet.transform, 0.4f, -0.4f, 0.12f, 0.08f, Tex("OK")).gameObject;
+		station.infoFR = Tex("infoLoadingStationFR", 1024, 768);
+		station.infoNL = Tex("infoLoadingStationNL", 1024, 768);
+		station.whistle = Clip("whistle", 1.5f);
+		station.goGuide = Gui("Guide", sheet.transform, 0, 0, 0.3f, 0.5f).gameObject;
+		return sheet.gameObject;
+	}
+}
