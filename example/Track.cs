@@ -67,6 +67,7 @@ public static partial class Scenes
 		var bm = lever.gameObject.AddComponent<ButtonManipulator>();
 		bm.breakZone = Gui("BreakZone", gui, 0.9f, 0.5f, 0.08f, 0.7f, Tex("breakZone")).gameObject;
 		bm.smiley = Gui("Smiley", gui, 0.5f, 0.75f, 0.06f, 0.1f).gameObject;
+		bm.smiley.AddComponent<GUIAspectRatioScale>().scaleOnRatio1 = new Vector2(0.06f, 0.06f);
 		bm.smileyTexure = Textures("smiley0", "smiley1", "smiley2", "smiley3", "smiley4");
 		bm.audioAcceleration = engine;
 		bm.audioDeceleration = brake;
@@ -124,11 +125,82 @@ public static partial class Scenes
 		controleur.AddComponent<AnimationControleur>();
 
 		Zone("InnerStation", -10, 20).AddComponent<InnerStationEvent>();
+		LineSide(cam, greenSound, tblButton.gameObject, debut);
 		Zone("LoadingStation", 700, 100).AddComponent<LoadingStationEvent>().controleur = controleur;
 		Zone("Marqueur", 760, 20).AddComponent<MarqueurEvent>();
 		Zone("PassengersInner", 850, 4).AddComponent<PassengersInnerEvent>();
 		Zone("EndLevel06", 900, 4).AddComponent<EndLevelEvent>().loadIf = TrainDS.ScenarioDS.TypeTemps.MIN06;
 		Zone("EndLevel12", 950, 4).AddComponent<EndLevelEvent>().loadIf = TrainDS.ScenarioDS.TypeTemps.MIN12;
+	}
+
+	static void Info(string name, float z, InfoMessagesEvent.TypeMessage type)
+	{
+		Zone(name, z, 4).AddComponent<InfoMessagesEvent>().typeMessage = type;
+	}
+
+	static GameObject Billboard(string name, float z)
+	{
+		GameObject go = Obj(name, null, 6, 3, z);
+		go.AddComponent<MeshRenderer>().material = new Material { name = name };
+		return go;
+	}
+
+	/// <summary>The line-side zones after the first station, and the scenery along the line.</summary>
+	static void LineSide(GameObject cam, GreenSound greenSound, GameObject tbl, AnimSceneDebut lights)
+	{
+		Info("InfoStart", 25, InfoMessagesEvent.TypeMessage.Start);
+		Zone("SpeedLimit2", 30, 50).AddComponent<SpeedLimitEvent2>();
+		var departure = Zone("Departure", 85, 4).AddComponent<DepartureEvent>();
+		departure.greenSound = greenSound;
+		departure.state1 = lights.feuRouge;
+		departure.state2 = lights.feuVert;
+		departure.state3 = lights.feuPtr;
+		departure.state4 = lights.feuLed;
+		departure.Tbl = tbl;
+		Zone("TBLEvent", 100, 4).AddComponent<TBLEvent>();
+		Zone("TBLStop", 120, 4).AddComponent<TBLStopEvent>();
+		Info("InfoDoubleYellow", 180, InfoMessagesEvent.TypeMessage.DoubleYellow);
+		Transform signal = Obj("Signal", null, 3, 4, 260).transform;
+		var red = Zone("Red", 200, 60).AddComponent<RedEvent>();
+		red.feuRouge = Obj("Rouge", signal);
+		red.feuVert = Inactive(Obj("Vert", signal));
+		Info("InfoNight", 290, InfoMessagesEvent.TypeMessage.Night);
+		Zone("Klaxon", 300, 40).AddComponent<KlaxonEvent>();
+
+		GameObject landscape = Obj("Paysage", cam.transform, 20, -2, 100);
+		var mesh = landscape.AddComponent<MeshRenderer>();
+		mesh.enabled = false;
+		var night = Zone("Night", 350, 4).AddComponent<NightEvent>();
+		night.night = new Material { name = "night" };
+		night.paysage = mesh;
+		foreach (var (tag, z) in new[] { ("PaysageOut", 380), ("PaysageIn", 400), ("PaysageVisible", 420) })
+		{
+			GameObject zone = Zone(tag, z, 4);
+			zone.tag = tag;
+			var stop = zone.AddComponent<StopPaysageEvent>();
+			stop.paysage1 = landscape.transform;
+			stop.paysage2 = mesh;
+		}
+		GameObject crossing = Zone("PassageNiveau", 450, 4);
+		crossing.AddComponent<AudioSource>().clip = Clip("passageNiveau", 3);
+		crossing.AddComponent<PassageNiveauEvent>().audioSource = crossing.GetComponent<AudioSource>();
+		Zone("Ding", 470, 4).AddComponent<DingEvent>().greenSound = greenSound;
+		Zone("SpeedLimit40", 500, 4).AddComponent<SpeedLimitEvent>().typeChangeTo = SpeedLimitEvent.TypeChangeTo.Speed40;
+		Zone("SpeedCheck", 520, 4).AddComponent<SpeedEvent>();
+		Zone("SpeedLimit160", 600, 4).AddComponent<SpeedLimitEvent>().typeChangeTo = SpeedLimitEvent.TypeChangeTo.Speed160;
+		Info("InfoStationName", 680, InfoMessagesEvent.TypeMessage.StationName);
+
+		var clouds = Obj("Nuages", null, 0, 50, 300).AddComponent<MoveAlongDirection>();
+		clouds.Direction = Direction.Right;
+		clouds.Speed = 2;
+		clouds.m_AdaptSpeedAccordingToTrainSpeed = true;
+		var adver = Obj("AdverLanguage").AddComponent<AdverLanguage>();
+		adver.adverGameObject = new[] { Billboard("Pub1", 150), Billboard("Pub2", 470) };
+		adver.stationNameGameObject = new[] { Billboard("NomGare", 700) };
+		adver.adverTexFr = Textures("pub1FR", "pub2FR");
+		adver.adverTexNl = Textures("pub1NL", "pub2NL");
+		adver.stationNameTexFr = Tex("stationNameFR");
+		adver.stationNameTexNl = Tex("stationNameNL");
 	}
 
 	/// <summary>The info sheet of the loading station, made when the left doors open inside its marker.</summary>

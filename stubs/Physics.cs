@@ -21,23 +21,19 @@ namespace UnityEngine
 				.Where(c => c.enabled && !c.destroyed).ToList();
 		}
 
-		static bool Overlap(BoxCollider a, BoxCollider b)
-		{
-			Vector3 amin = a.Min, amax = a.Max, bmin = b.Min, bmax = b.Max;
-			return amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y && amin.z < bmax.z && bmin.z < amax.z;
-		}
-
 		/// <summary>OnTriggerEnter on the first overlapping frame, OnTriggerStay after, OnTriggerExit when they part.</summary>
 		internal static void Step()
 		{
 			var all = Colliders();
+			var boxes = all.Select(c => (c, min: c.Min, max: c.Max)).ToList();
 			var now = new HashSet<(BoxCollider, BoxCollider)>();
-			for (int i = 0; i < all.Count; i++)
-				for (int j = i + 1; j < all.Count; j++)
+			for (int i = 0; i < boxes.Count; i++)
+				for (int j = i + 1; j < boxes.Count; j++)
 				{
-					var pair = all[i].id < all[j].id ? (all[i], all[j]) : (all[j], all[i]);
-					if ((pair.Item1.isTrigger || pair.Item2.isTrigger) && Overlap(pair.Item1, pair.Item2))
-						now.Add(pair);
+					var (a, b) = (boxes[i], boxes[j]);
+					if ((a.c.isTrigger || b.c.isTrigger) && a.min.x < b.max.x && b.min.x < a.max.x
+						&& a.min.y < b.max.y && b.min.y < a.max.y && a.min.z < b.max.z && b.min.z < a.max.z)
+						now.Add(a.c.id < b.c.id ? (a.c, b.c) : (b.c, a.c));
 				}
 			foreach (var pair in now)
 				Send(pair, touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");

@@ -23,8 +23,8 @@ public sealed class Game
 	/// <summary>A game started and past the loader, on the level menu.</summary>
 	public static Game Menu(string language = "FR") { return new Game(language).Do("wait 0.1"); }
 
-	/// <summary>A run on the track in that language and level, the departure procedure over.</summary>
-	public static Game Track(string language = "FR", TrainDS.ScenarioDS.TypeLevel level = TrainDS.ScenarioDS.TypeLevel.DEBUTANT)
+	/// <summary>A run on the track in that language and level (expert: no info sheets), the departure procedure over.</summary>
+	public static Game Track(string language = "FR", TrainDS.ScenarioDS.TypeLevel level = TrainDS.ScenarioDS.TypeLevel.EXPERT)
 	{
 		TrainDS.ScenarioDS.Langue = language == "FR" ? TrainDS.ScenarioDS.TypeLangue.FR : TrainDS.ScenarioDS.TypeLangue.NL;
 		TrainDS.ScenarioDS.Level = level;
