@@ -23,6 +23,24 @@ public static partial class Scenes
 		return t;
 	}
 
+	/// <summary>The driving lever with its brake zone, smiley and engine and brake sounds.</summary>
+	static ButtonManipulator Lever(Transform gui)
+	{
+		GUITexture lever = Gui("BoutonManipulateur", gui, 0.9f, 0.5f, 0.06f, 0.04f, Tex("lever"));
+		var engine = lever.gameObject.AddComponent<AudioSource>();
+		engine.clip = Clip("engine", 2);
+		engine.loop = true;
+		var brake = lever.gameObject.AddComponent<AudioSource>();
+		brake.clip = Clip("brake", 1.5f);
+		var bm = lever.gameObject.AddComponent<ButtonManipulator>();
+		bm.breakZone = Gui("BreakZone", gui, 0.9f, 0.5f, 0.08f, 0.7f, Tex("breakZone")).gameObject;
+		bm.smiley = Gui("Smiley", gui, 0.5f, 0.75f, 0.06f, 0.1f).gameObject;
+		bm.smileyTexure = Textures("smiley0", "smiley1", "smiley2", "smiley3", "smiley4");
+		bm.audioAcceleration = engine;
+		bm.audioDeceleration = brake;
+		return bm;
+	}
+
 	public static void Track()
 	{
 		GameObject cam = MainCamera();
@@ -58,19 +76,8 @@ public static partial class Scenes
 		tbl.tblRedPressed = Tex("tblRedPressed");
 		tbl.redArrow = arrow;
 
-		GUITexture lever = Gui("BoutonManipulateur", gui, 0.9f, 0.5f, 0.06f, 0.04f, Tex("lever"));
-		var engine = lever.gameObject.AddComponent<AudioSource>();
-		engine.clip = Clip("engine", 2);
-		engine.loop = true;
-		var brake = lever.gameObject.AddComponent<AudioSource>();
-		brake.clip = Clip("brake", 1.5f);
-		var bm = lever.gameObject.AddComponent<ButtonManipulator>();
-		bm.breakZone = Gui("BreakZone", gui, 0.9f, 0.5f, 0.08f, 0.7f, Tex("breakZone")).gameObject;
-		bm.smiley = Gui("Smiley", gui, 0.5f, 0.75f, 0.06f, 0.1f).gameObject;
+		ButtonManipulator bm = Lever(gui);
 		bm.smiley.AddComponent<GUIAspectRatioScale>().scaleOnRatio1 = new Vector2(0.06f, 0.06f);
-		bm.smileyTexure = Textures("smiley0", "smiley1", "smiley2", "smiley3", "smiley4");
-		bm.audioAcceleration = engine;
-		bm.audioDeceleration = brake;
 
 		Gui("SpeedLimitInfo", gui, 0.6f, 0.92f, 0.06f, 0.1f, Tex("speedLimit40")).gameObject.AddComponent<SpeedLimitInfo>().speedLimit160 = Tex("speedLimit160");
 		var greenSound = Obj("GreenSound", gui).AddComponent<GreenSound>();
@@ -95,7 +102,7 @@ public static partial class Scenes
 		rolling.AddComponent<AudioSource>().clip = Clip("roulage", 4);
 		rolling.AddComponent<SonRoulage>();
 		Obj("PauseSound", gui).AddComponent<PauseSound>().asTab = new[] {
-			rolling.GetComponent<AudioSource>(), engine, brake, horn.GetComponent<AudioSource>(), greenSound.GetComponent<AudioSource>() };
+			rolling.GetComponent<AudioSource>(), bm.audioAcceleration, bm.audioDeceleration, horn.GetComponent<AudioSource>(), greenSound.GetComponent<AudioSource>() };
 		Obj("DebugHUD", gui).AddComponent<DebugHUD>();
 		Obj("WarningMessageAlert", gui).AddComponent<WarningMessageAlert>();
 

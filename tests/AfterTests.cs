@@ -72,9 +72,9 @@ public class AfterTests
 	{
 		ScenarioDS.Langue = language == "FR" ? ScenarioDS.TypeLangue.FR : ScenarioDS.TypeLangue.NL;
 		var game = new Game(language);
-		ScoreDS.score = rules;
 		Game.Train.LastTravelTime = seconds;
 		Game.Train.TotalPower = kWh;
+		ScoreDS.score = rules;
 		QuestionDS.ResetScore();
 		QuestionDS.Decrease(10 - quiz);
 		return game.Do("load Score");
