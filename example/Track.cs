@@ -157,6 +157,7 @@ public static partial class Scenes
 	{
 		Info("InfoStart", 25, InfoMessagesEvent.TypeMessage.Start);
 		Zone("SpeedLimit2", 30, 50).AddComponent<SpeedLimitEvent2>();
+		Info("InfoNone", 60, InfoMessagesEvent.TypeMessage.None);
 		var departure = Zone("Departure", 85, 4).AddComponent<DepartureEvent>();
 		departure.greenSound = greenSound;
 		departure.state1 = lights.feuRouge;

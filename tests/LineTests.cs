@@ -165,6 +165,15 @@ public class LineTests
 	}
 
 	[Fact]
+	public void InfoZoneOfNoTypeShowsNothing()
+	{
+		Game.Track("FR", ScenarioDS.TypeLevel.DEBUTANT).At(61);
+		Assert.Null(GameObject.Find("InfoMessages"));
+		Assert.NotNull(GameObject.Find("InfoNone"));
+		Assert.False(Game.Train.Pause);
+	}
+
+	[Fact]
 	public void InfoZoneForExpertsIsJustGone()
 	{
 		Game.Track().At(26);

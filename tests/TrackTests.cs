@@ -176,6 +176,13 @@ public class TrackTests
 		Assert.Equal("WarningDoorOpenNotInStation_NL", Game.TextureOf("WarningMessages"));
 		Assert.Equal(0.833f, Game.Get<Transform>("WarningMessages").localScale.x, 3);
 		Assert.Equal(45, ScoreDS.Score);
+		Screen.width = 800;
+		Screen.height = 1280;
+		game.Do("wait 0.1");
+		Assert.Equal(0.469f, Game.Get<Transform>("WarningMessages").localScale.y, 3);
+		Screen.width = 1280;
+		Screen.height = 800;
+		game.Do("wait 0.1");
 		game.Do("tap 100 100");
 		Assert.True(Game.Train.Pause);
 		game.Do("tap WarningMessages/OK");
