@@ -91,7 +91,7 @@ public class Host
 	}
 
 	/// <summary>Runs frames for that many seconds of game time.</summary>
-	public void Run(float seconds)
+	void Run(float seconds)
 	{
 		for (int i = (int)Math.Round(seconds / Time.deltaTime); i > 0; i--)
 			Engine.Frame();
