@@ -136,8 +136,8 @@ public static partial class Scenes
 		Zone("LoadingStation", 700, 100).AddComponent<LoadingStationEvent>().controleur = controleur;
 		Zone("Marqueur", 760, 20).AddComponent<MarqueurEvent>();
 		Zone("PassengersInner", 850, 4).AddComponent<PassengersInnerEvent>();
-		Zone("EndLevel06", 900, 4).AddComponent<EndLevelEvent>().loadIf = TrainDS.ScenarioDS.TypeTemps.MIN06;
-		Zone("EndLevel12", 950, 4).AddComponent<EndLevelEvent>().loadIf = TrainDS.ScenarioDS.TypeTemps.MIN12;
+		Zone("EndLevel06", 1600, 4).AddComponent<EndLevelEvent>().loadIf = TrainDS.ScenarioDS.TypeTemps.MIN06;
+		Zone("EndLevel12", 1650, 4).AddComponent<EndLevelEvent>().loadIf = TrainDS.ScenarioDS.TypeTemps.MIN12;
 	}
 
 	static void Info(string name, float z, InfoMessagesEvent.TypeMessage type)

@@ -86,7 +86,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Plays for the clip's length of game time unless it loops.</summary>
+	/// <summary>Plays for the clip's length of game time unless it loops; a looping source's time wraps within its clip.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -98,7 +98,11 @@ namespace UnityEngine
 
 		public float time
 		{
-			get { return playing ? offset + (Time.time - startedAt) : offset; }
+			get
+			{
+				float t = playing ? offset + (Time.time - startedAt) : offset;
+				return loop && clip != null && clip.length > 0 ? t % clip.length : t;
+			}
 			set
 			{
 				offset = value;

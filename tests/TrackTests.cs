@@ -207,7 +207,7 @@ public class TrackTests
 	[Fact]
 	public void PauseButtonPausesTheGameAndItsSoundsThenResumesThem()
 	{
-		var game = Game.Track().Lever(504).Do("wait 2");
+		var game = Game.Track().Lever(504).Do("wait 5");
 		var rolling = Game.Get<AudioSource>("GUI/SonRoulage");
 		Assert.True(rolling.isPlaying);
 		game.Do("tap 1190 740");
@@ -219,10 +219,10 @@ public class TrackTests
 		Assert.Equal(z, Camera.main.transform.position.z);
 		Assert.Equal(time, Game.Get<Hour>("GUI/Hour").TravelTime);
 		Assert.Equal(0, Game.Get<ButtonManipulator>("GUI/BoutonManipulateur").ControllerTractionIndex);
-		game.Do("tap 1190 740");
+		game.Do("tap 1190 740", "wait 0.1");
 		Assert.False(Game.Train.Pause);
 		Assert.True(rolling.isPlaying);
-		Assert.InRange(rolling.time - at, 0, 0.2f);
+		Assert.InRange(rolling.time - at, 0.05f, 0.3f);
 	}
 
 	[Fact]
@@ -239,7 +239,7 @@ public class TrackTests
 	{
 		var game = Game.Track().Do("wait 3");
 		Assert.Null(GameObject.Find("EndLevel12"));
-		game.At(902);
+		game.At(1602);
 		Assert.Equal(1, game.Count("[scene] Questions"));
 		Assert.Equal(3, Game.Train.LastTravelTime);
 	}
