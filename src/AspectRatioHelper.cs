@@ -53,6 +53,7 @@ public static class AspectRatioHelper
 			// Here the box is fitted to full height instead. At 4:3 on 1280x800, rectHeight would
 			// be 1.2, so width = 1066.7/1280 = 0.833 and rectX = 0.083.
 			rectWidth = targetHeight / screenWidth;
+			rectHeight = 1f;
 			offset = (1f - rectWidth) / 2f;
 			rectX = offset;
 		}

@@ -87,5 +87,6 @@ public class MenuTests
 		Rect sides = AspectRatioHelper.GetPixelInsetToCropAccordingToAspectRatio(600, 400, 4, 3);
 		Assert.Equal(50, sides.x, 1);
 		Assert.Equal(-100, sides.width, 1);
+		Assert.Equal(0, sides.height, 3);
 	}
 }

@@ -56,6 +56,20 @@ public class TrackTests
 	}
 
 	[Fact]
+	public void AStepMovesTheTrainAtItsMeanSpeedAndNeverBackwards()
+	{
+		Game.Track().Lever(640);
+		Game.Train.Init();
+		Game.Train.Acc = -1;
+		Game.Train.Move(1);
+		Assert.Equal(0f, Game.Train.Abs);
+		Game.Train.Acc = 1;
+		Game.Train.Move(1);
+		Assert.Equal(0.5f, Game.Train.Abs, 3);
+		Assert.Equal(1.5f, Game.Train.MoveDelta(1), 3);
+	}
+
+	[Fact]
 	public void DepartureGoesThroughItsSheetsAndLights()
 	{
 		ScenarioDS.Langue = ScenarioDS.TypeLangue.NL;

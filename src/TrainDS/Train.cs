@@ -49,22 +49,24 @@ namespace TrainDS {
     //Pour les tests où l'on fait des pas de 1 seconde constante fixee
     public void Move(float t) {
       // Fixed-step integrator for tests; speed is clamped at zero so braking never makes the train
-      // go backwards.
+      // go backwards, and the distance uses the mean of the speeds before and after the step.
+      float vit0 = vit;
       vit = vit + (acc-Airfriction)*t;
       vit = Mathf.Max(0, vit);
-      abs = abs + vit*t + 0.5f*(acc-Airfriction)*Mathf.Pow(t,2);
+      abs = abs + (vit0 + vit)/2f*t;
     }
 
     public float MoveDelta(float t) { //Pour le jeu avec un pas t variant selon les performances du terminal
+      float vit0 = vit;
       vit = vit + (acc-Airfriction)*t;
       vit = vit < 0 ? 0 : vit;
       // Speed is capped before the power sum, so the cheat metrics use the capped speed.
       WMaxVit();
       totalPower += DeltaPower(t);
       timeMove += t;
-      // Returns the distance for this frame without updating abs; at standstill it returns 0,
-      // which stops deceleration terms from moving the train backwards.
-      return vit == 0 ? 0 : vit*t + 0.5f*(acc-Airfriction)*Mathf.Pow(t,2);
+      // Returns the distance for this frame, at the mean of the speeds before and after the step,
+      // without updating abs; at standstill it returns 0.
+      return vit == 0 ? 0 : (vit0 + vit)/2f*t;
     }
 
     public int VitKM { get { return System.Convert.ToInt32(Instance.Vit*3.6f); } }
