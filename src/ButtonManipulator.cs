@@ -153,7 +153,7 @@ public class ButtonManipulator : MonoBehaviour
                     }
                 }
             }
-            else if (t.phase == TouchPhase.Ended)
+            else if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled)
             {
                 if (isBreakZone)
                 {

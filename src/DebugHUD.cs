@@ -32,7 +32,7 @@ public class DebugHUD : MonoBehaviour
             GUILayout.Box("Acceleration = " + (Train.Instance.Acc - (Train.Instance.Vit > 0 ? Train.Instance.Airfriction : 0)).ToString("0.000") + " m/s²\n"
                 + "Vitesse = " + Train.Instance.Vit.ToString("0.000") + " m/s\n"
                 + "Consommation = " + Train.Instance.DeltaPower(1.0f).ToString("0.000") + " kWh/s\n"
-                + "Time = " + (int)(m_Hour.TravelTime / 60f) + ":" + Mathf.CeilToInt(m_Hour.TravelTime % 60f).ToString("00."));
+                + "Time = " + (int)(m_Hour.TravelTime / 60f) + ":" + ((int)(m_Hour.TravelTime % 60f)).ToString("00."));
         }
     }
 }

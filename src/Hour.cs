@@ -43,7 +43,7 @@ public class Hour : MonoBehaviour {
 					m++;
 					if (m >= 60) {
 						m = 0;
-						h = (h >= 24 ? 0 : h + 1);
+						h = (h >= 23 ? 0 : h + 1);
 					}
 					if(typeRefresh == TypeRefresh.MINUTES)
 						Refresh();

@@ -56,7 +56,7 @@ namespace TrainDS.BoxEvent {
 				feuVert.SetActive(false);
 			}
 			
-			Debug.LogWarning("Passage du feu "+feuVert.name+" au rouge");
+			Debug.LogWarning("Passage du feu "+(feuVert != null ? feuVert.name : "")+" au rouge");
 		}
 		
 		private void Green() {
@@ -70,7 +70,7 @@ namespace TrainDS.BoxEvent {
 				feuVert.SetActive(true);
 			}
 			
-			Debug.LogWarning("Passage du feu "+feuRouge.name+" au vert");
+			Debug.LogWarning("Passage du feu "+(feuRouge != null ? feuRouge.name : "")+" au vert");
 		}
 		
 		private void WRed(){

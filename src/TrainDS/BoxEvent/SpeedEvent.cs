@@ -45,16 +45,17 @@ namespace TrainDS.BoxEvent {
 
 				if(Train.Instance.VitKM < speedLimit){
 					print ("inf");
+					isFail = true;
 				}
 			} else if (typeSpeedLimit == TypeSpeedEvent.MAX) {
 				if(Train.Instance.VitKM > speedLimit){
 					print ("sup");
+					isFail = true;
 				}
 			}
 			
-			// Set whatever the result, so only the first check in this zone runs. Enter, stay and
-			// exit all share this path.
-			isFail = true;
+			// isFail is set only when the check fails, so the zone reports once and keeps checking
+			// until then. Enter, stay and exit all share this path.
 		}
 		
 		public enum TypeSpeedEvent {MIN,MAX};
