@@ -105,24 +105,21 @@ public class WarningMessages : MonoBehaviour {
   void LoadWarning(TypeWarning tw) {
     warningMessage = true;
     Train.Instance.Pause = true;
-    // Language suffix; any language other than FR falls back to "_NL". This local shadows the
-    // class-level constant of the same name.
-    string path = ScenarioDS.Langue == ScenarioDS.TypeLangue.FR ? "_Fr" : "_NL";
+    // Language suffix; any language other than FR falls back to "_NL".
+    string lang = ScenarioDS.Langue == ScenarioDS.TypeLangue.FR ? "_Fr" : "_NL";
     string resource;
     // Only these two sheets have a mobile-specific image, so their resource names carry an extra
     // "_Mobile" part, e.g. "Textures/14-Rules Sheets/WarningRed_Mobile_Fr".
     if (tw.ToString() == TypeWarning.LateVigilance.ToString() || tw.ToString() == TypeWarning.Red.ToString()) {
-      resource = "Textures/14-Rules Sheets/Warning" + tw + "_Mobile" + path;
+      resource = path + "Warning" + tw + "_Mobile" + lang;
     } else {
-      resource = "Textures/14-Rules Sheets/Warning" + tw + path;
+      resource = path + "Warning" + tw + lang;
     }
     // Resources.Load returns null for a missing asset, which leaves the GUITexture empty while the
     // game stays paused.
     GetComponent<GUITexture>().texture = Resources.Load(resource, typeof(Texture)) as Texture;
     AspectRatioHelper.StrechToScreenMaintainingAspectRatio(GetComponent<GUITexture>());
-    GameObject g = transform.FindChild("OK").gameObject;
-
-    g.SetActive(true);
+    transform.FindChild("OK").gameObject.SetActive(true);
   }
 
   /// <summary>
