@@ -68,33 +68,31 @@ namespace TrainDS.BoxEvent {
 			// Any language other than FR loads the Dutch sheet.
 			string lang = (ScenarioDS.Langue == ScenarioDS.TypeLangue.FR) ? "_Fr" : "_NL";
 
-			string path1;
+			string sheetPath;
 			
 			// Start, DoubleYellow and StationName use mobile sheets. Example: Start in French
 			// loads "Textures/12-Info Sheets/Info_Start_Mobile_Fr".
 			switch(tm) {
 				case TypeMessage.Start:
-					path1 = path+"Info_"+tm.ToString()+"_Mobile"+lang;
+					sheetPath = path+"Info_"+tm.ToString()+"_Mobile"+lang;
 					break;
 				case TypeMessage.DoubleYellow:
-					path1 = path+"Info_"+tm.ToString()+"_Mobile"+lang;
+					sheetPath = path+"Info_"+tm.ToString()+"_Mobile"+lang;
 					break;
 				case TypeMessage.StationName:
-					path1 = path+"Info_"+tm.ToString()+"_Mobile"+lang;
+					sheetPath = path+"Info_"+tm.ToString()+"_Mobile"+lang;
 					break;
 				default:
-					path1 = path+"Info_"+tm.ToString()+lang;
+					sheetPath = path+"Info_"+tm.ToString()+lang;
 					break;
 			}
 			
-			Debug.LogWarning("Loading Texture from "+path1);
-			
-			string path2 = path+"OK_Button";
+			Debug.LogWarning("Loading Texture from "+sheetPath);
 			
 			// Resources.Load gives null when no texture exists at the path, which leaves the
 			// GUITexture empty.
-			goInfo.GetComponent<GUITexture>().texture = Resources.Load(path1, typeof(Texture)) as Texture;
-			goOk.GetComponent<GUITexture>().texture = Resources.Load(path2, typeof(Texture)) as Texture;
+			goInfo.GetComponent<GUITexture>().texture = Resources.Load(sheetPath, typeof(Texture)) as Texture;
+			goOk.GetComponent<GUITexture>().texture = Resources.Load(path+"OK_Button", typeof(Texture)) as Texture;
 		}
 		
 		private void Hide() {
