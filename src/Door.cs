@@ -49,12 +49,12 @@ public class Door : MonoBehaviour {
 		
 		if (Input.touchCount == 1){
 			if(Input.GetTouch(0).phase == TouchPhase.Began){
-				Vector3 tma =  (Vector3)Input.GetTouch(0).position;
-				if(isClose && !isLeft && !isRight && leftBtn.Contains(tma)){
+				Vector3 touchPosition =  Input.GetTouch(0).position;
+				if(isClose && !isLeft && !isRight && leftBtn.Contains(touchPosition)){
 					Left ();
 				}
 
-				else if(isClose && !isLeft && !isRight && rightBtn.Contains(tma)){
+				else if(isClose && !isLeft && !isRight && rightBtn.Contains(touchPosition)){
 					Right ();
 				}
 
@@ -64,11 +64,11 @@ public class Door : MonoBehaviour {
 					// the departure procedure.
 					if((m_AnimSceneLoadingStation == null) || m_AnimSceneLoadingStation.CanCloseDoors)
 					{
-						if(!TrainDS.Train.Instance.DepartureProcedure && !isClose && isLeft && leftBtn.Contains(tma)){
+						if(!TrainDS.Train.Instance.DepartureProcedure && !isClose && isLeft && leftBtn.Contains(touchPosition)){
 							Init ();
 						}
 						
-						else if(!TrainDS.Train.Instance.DepartureProcedure && !isClose && isRight && rightBtn.Contains(tma)){
+						else if(!TrainDS.Train.Instance.DepartureProcedure && !isClose && isRight && rightBtn.Contains(touchPosition)){
 							Init ();
 						}
 					}
