@@ -123,7 +123,7 @@ public class Inscription : MonoBehaviour {
     }
 
     void SendEmail() {
-        string teo = (ScenarioDS.Langue == ScenarioDS.TypeLangue.FR) ? addressMailFR : addressMailNL;
+        string address = (ScenarioDS.Langue == ScenarioDS.TypeLangue.FR) ? addressMailFR : addressMailNL;
 
         string subject = MyEscapeURL(label[6, ln]);
         string body = MyEscapeURL("FirstName: " + firstname + "\n" +
@@ -132,7 +132,7 @@ public class Inscription : MonoBehaviour {
             "Phone: " + phone);
 
         // The mail is only prefilled in the default mail client; the visitor still has to send it.
-        Application.OpenURL("mailto:" + teo + "?subject=" + subject + "&body=" + body);
+        Application.OpenURL("mailto:" + address + "?subject=" + subject + "&body=" + body);
     }
 
     string MyEscapeURL(string url) {
