@@ -120,11 +120,11 @@ public class AnimSceneLoadingStation : MonoBehaviour
     {
         // Guide frames are shown one per rendered frame, in the order Resources.LoadAll returns
         // them. The guide is then hidden once the whistle stops.
-        Texture[] tTemp = Resources.LoadAll<Texture>(PathGuideTextures);
+        Texture[] guideTextures = Resources.LoadAll<Texture>(PathGuideTextures);
 
-        foreach (Texture tt in tTemp)
+        foreach (Texture guideTexture in guideTextures)
         {
-            goGuide.GetComponent<GUITexture>().texture = tt;
+            goGuide.GetComponent<GUITexture>().texture = guideTexture;
             yield return null;
         }
 
