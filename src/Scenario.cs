@@ -224,8 +224,6 @@ public class Scenario : MonoBehaviour
 	/// </summary>
 	IEnumerator LoadingTrain ()
 	{
-		LoadingBarText lbt = loadingBarText.GetComponent<LoadingBarText>();
-		
 		// etablit les positions des barres en fonction du rectangle parent
 		Rect loadingTextureRect = loading.GetComponent<GUITexture>().GetScreenRect();
 
@@ -242,7 +240,7 @@ public class Scenario : MonoBehaviour
 		                                                 (0.35f*loadingTextureRect.height + loadingTextureRect.yMin)/Screen.height, loadingBarEmpty.transform.position.z);
 
 
-		Vector3 tmp = loadingBar.transform.localScale;
+		Vector3 barScale = loadingBar.transform.localScale;
 		float internalTimer = m_LoadingTime;
 		// We have to wait one frame before we can start async loading.
 		yield return null;
@@ -256,13 +254,12 @@ public class Scenario : MonoBehaviour
 		// s into 8 s gives width 0.3.
 		while ((internalTimer -= Time.deltaTime) > 0)
 		{
-			tmp.x = Mathf.Lerp( 0.0f, 0.6f, 1-(internalTimer/m_LoadingTime) );
-			loadingBar.transform.localScale = tmp;
+			barScale.x = Mathf.Lerp( 0.0f, 0.6f, 1-(internalTimer/m_LoadingTime) );
+			loadingBar.transform.localScale = barScale;
 			yield return null;
 		}
 
-		lbt = loadingBarText.GetComponent<LoadingBarText>();
-		lbt.ShowText = true;
+		loadingBarText.GetComponent<LoadingBarText>().ShowText = true;
 		yield return null;
 		
 		ao.allowSceneActivation = true;
