@@ -98,13 +98,13 @@ public class QuestionsGeneric : MonoBehaviour
 		TextAsset doc = Resources.Load(loadLanguage, typeof(TextAsset)) as TextAsset;
 		XElement xmlElement = XElement.Parse(doc.text);
 
-		foreach (XElement tmp in xmlElement.Elements("question"))
+		foreach (XElement questionElement in xmlElement.Elements("question"))
 		{
-			string[] choice = new string[tmp.Elements("choix").Count()];
+			string[] choice = new string[questionElement.Elements("choix").Count()];
 			int correct = -1;
 
 			int count = 0;
-			foreach (XElement c in tmp.Elements("choix"))
+			foreach (XElement c in questionElement.Elements("choix"))
 			{
 				choice[count] = c.Value;
 				// The last choice with a correct attribute wins. With none, Correct stays -1, and
@@ -114,7 +114,7 @@ public class QuestionsGeneric : MonoBehaviour
 			}
 
 			listQuestions.Add(new Question(){
-				Text=tmp.Attribute("text").Value,
+				Text=questionElement.Attribute("text").Value,
 				Choice=choice,
 				Correct=correct
 			});
