@@ -65,10 +65,9 @@ public class Move : MonoBehaviour {
 		// The character faces a point slightly ahead on the path.
 		Vector3 aheadPosition = iTween.PointOnPath(pointPathTab,currentPath+lookAheadAmount);
 		character.LookAt(aheadPosition);
-		float yTemp = character.eulerAngles.y;
 		
 		// Only the yaw is kept, so the character stays upright on slopes.
-		character.eulerAngles = new Vector3(0,yTemp,0);
+		character.eulerAngles = new Vector3(0,character.eulerAngles.y,0);
 		
 		//on check avec un raycast si le personnage est bien sur le chemin, grâce à une raycast position
 		if(Physics.Raycast(currentPosition,-Vector3.up,out hit, rayLength)){
@@ -88,7 +87,7 @@ public class Move : MonoBehaviour {
 		//on vérifie si le personnage est bien sur le chemin
 		if(character.position.y < floorPosition.y){
 			ySpeed = 0;
-			character.position = new Vector3 (floorPosition.x, floorPosition.y, floorPosition.z);
+			character.position = floorPosition;
 		}
 		
 	}
@@ -98,7 +97,7 @@ public class Move : MonoBehaviour {
 		// MoveUpdate eases the camera toward targetPosition each frame while it keeps looking at
 		// target.
 		iTween.MoveUpdate (Camera.main.gameObject, 
-		                   iTween.Hash("position"  ,new Vector3(targetPosition.position.x,targetPosition.position.y,targetPosition.position.z),
+		                   iTween.Hash("position"  ,targetPosition.position,
 		            		   "looktarget", target ));
 		
 	}
