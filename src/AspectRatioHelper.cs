@@ -25,8 +25,8 @@ public static class AspectRatioHelper
 		*/
 		
 		// get the screen ratio
-		float screenWidth = (float)Screen.width;
-		float screenHeight = (float)Screen.height;
+		float screenWidth = Screen.width;
+		float screenHeight = Screen.height;
 		
 		// compute the resize ratio.
 		float targetWidth = screenWidth * (targetAspectHeight / targetAspectWidth);
@@ -41,7 +41,7 @@ public static class AspectRatioHelper
 		float offset = 0f;
 		
 		// calculate the height to use for our cropping rect.
-		rectHeight = (float)targetWidth / screenHeight;
+		rectHeight = targetWidth / screenHeight;
 		
 		// targetWidth is the box height in pixels at full screen width. At 16:9 on 1280x800 that
 		// is 720, so rectHeight = 0.9 and rectY = 0.05.
@@ -60,7 +60,7 @@ public static class AspectRatioHelper
 		else
 		{
 			offset = (1f - rectHeight) / 2f;
-			rectY = (float)offset;
+			rectY = offset;
 		}
 		
 		return new Rect(rectX, rectY, rectWidth, rectHeight);

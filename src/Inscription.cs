@@ -52,8 +52,8 @@ public class Inscription : MonoBehaviour {
 
         // Font sizes scale from a 390-pixel-high reference; at 780 pixels high the button font is
         // 60.
-        styleBtn.fontSize = (int)((float)Screen.height / 390f * 30);
-        styleTitle.fontSize = (int)((float)Screen.height / 390f * 42);
+        styleBtn.fontSize = (int)(Screen.height / 390f * 30);
+        styleTitle.fontSize = (int)(Screen.height / 390f * 42);
 
     }
 
