@@ -110,7 +110,7 @@ public class WarningMessages : MonoBehaviour {
     string resource;
     // Only these two sheets have a mobile-specific image, so their resource names carry an extra
     // "_Mobile" part, e.g. "Textures/14-Rules Sheets/WarningRed_Mobile_Fr".
-    if (tw.ToString() == TypeWarning.LateVigilance.ToString() || tw.ToString() == TypeWarning.Red.ToString()) {
+    if (tw == TypeWarning.LateVigilance || tw == TypeWarning.Red) {
       resource = path + "Warning" + tw + "_Mobile" + lang;
     } else {
       resource = path + "Warning" + tw + lang;
