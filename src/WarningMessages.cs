@@ -33,7 +33,7 @@ public class WarningMessages : MonoBehaviour {
   /// Penalty per warning, copied from the public fields in Start. It is used only by
   /// GenericWarning, so the one-shot -1 written by the named methods never reaches it.
   /// </summary>
-  Dictionary<TypeWarning, int> dwm = null;
+  Dictionary<TypeWarning, int> penalties = null;
 
   /// <summary>
   /// Points deducted per rule. The named methods set their field to -1 after the first use, so each
@@ -61,23 +61,23 @@ public class WarningMessages : MonoBehaviour {
   void Start () {
     // Snapshots the field values at Start; later inspector or runtime edits to the fields do not
     // change GenericWarning's penalties.
-    dwm = new Dictionary<TypeWarning, int>();
-    dwm.Add(TypeWarning.BadDoorSide, badDoorSide);
-    dwm.Add(TypeWarning.DoorOpenAfterDepartureProcedure, doorOpenAfterDepartureProcedure);
-    dwm.Add(TypeWarning.DoorOpenBeforeStopMarker, doorOpenBeforeStopMarker);
-    dwm.Add(TypeWarning.DoorOpenAfterStopMarker, doorOpenAfterStopMarker);
-    dwm.Add(TypeWarning.DoorOpenNotInStation, doorOpenNotInStation);
-    dwm.Add(TypeWarning.KlaxonBeforeTunnel, klaxonBeforeTunnel);
-    dwm.Add(TypeWarning.LateVigilance, lateVigilance);
-    dwm.Add(TypeWarning.OverSpeed, overSpeed);
-    dwm.Add(TypeWarning.OverSpeed160KmH, overSpeed160KmH);
-    dwm.Add(TypeWarning.OverSpeedWhenLimited, overSpeedWhenLimited);
-    dwm.Add(TypeWarning.Red, red);
-    dwm.Add(TypeWarning.StartBeforeAuthorization, startBeforeAuthorization);
-    dwm.Add(TypeWarning.StartBeforeDoorClosed, statBeforeDoorClosed);
+    penalties = new Dictionary<TypeWarning, int>();
+    penalties.Add(TypeWarning.BadDoorSide, badDoorSide);
+    penalties.Add(TypeWarning.DoorOpenAfterDepartureProcedure, doorOpenAfterDepartureProcedure);
+    penalties.Add(TypeWarning.DoorOpenBeforeStopMarker, doorOpenBeforeStopMarker);
+    penalties.Add(TypeWarning.DoorOpenAfterStopMarker, doorOpenAfterStopMarker);
+    penalties.Add(TypeWarning.DoorOpenNotInStation, doorOpenNotInStation);
+    penalties.Add(TypeWarning.KlaxonBeforeTunnel, klaxonBeforeTunnel);
+    penalties.Add(TypeWarning.LateVigilance, lateVigilance);
+    penalties.Add(TypeWarning.OverSpeed, overSpeed);
+    penalties.Add(TypeWarning.OverSpeed160KmH, overSpeed160KmH);
+    penalties.Add(TypeWarning.OverSpeedWhenLimited, overSpeedWhenLimited);
+    penalties.Add(TypeWarning.Red, red);
+    penalties.Add(TypeWarning.StartBeforeAuthorization, startBeforeAuthorization);
+    penalties.Add(TypeWarning.StartBeforeDoorClosed, statBeforeDoorClosed);
     // Every enum value except None gets a key, so GenericWarning's lookup fails only for None,
     // which it rejects first.
-    dwm.Add(TypeWarning.TrainNotInStation, trainNotInStation);
+    penalties.Add(TypeWarning.TrainNotInStation, trainNotInStation);
   }
 
   void LateUpdate() {
@@ -127,9 +127,9 @@ public class WarningMessages : MonoBehaviour {
   /// charged repeatedly.
   /// </summary>
   public void GenericWarning(TypeWarning tw) { 
-    if (tw != TypeWarning.None && dwm[tw] != -1) {
+    if (tw != TypeWarning.None && penalties[tw] != -1) {
       LoadWarning(tw);
-      ScoreDS.Decrease(dwm[tw]);
+      ScoreDS.Decrease(penalties[tw]);
     }
   }
   
