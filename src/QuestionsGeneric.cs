@@ -70,7 +70,7 @@ public class QuestionsGeneric : MonoBehaviour
 	/// Display order of the choices. It has MAX_QUESTION entries, so every question needs at least
 	/// that many choices.
 	/// </summary>
-	int[] 	mKey;
+	int[] 	choiceOrder;
 
 	int currentQuestion;
 	int currentCorrect = -1;
@@ -121,11 +121,11 @@ public class QuestionsGeneric : MonoBehaviour
 		}
 
 		// Fills the order with 0..2 before the first shuffle.
-		mKey = new int[MAX_QUESTION];
-		for (int i = 0; i < mKey.Length; i++)
-			mKey[i] = i;
+		choiceOrder = new int[MAX_QUESTION];
+		for (int i = 0; i < choiceOrder.Length; i++)
+			choiceOrder[i] = i;
 
-		mKey = this.Shuffle(mKey);
+		choiceOrder = this.Shuffle(choiceOrder);
 
 		NextQuestion();
 
@@ -191,17 +191,17 @@ public class QuestionsGeneric : MonoBehaviour
 				choices[i] = (i == currentCorrect) ? "<color=green>" + choices[i] + "</color>" : "<color=red>" + choices[i] + "</color>";
 
 		// Iterate through the possible choices
-		for (int i = 0; i < mKey.Length; i++)
+		for (int i = 0; i < choiceOrder.Length; i++)
 		{
 			// Rows are spaced 15% of the screen height apart, starting at 29%.
 			rectTmp = new Rect(Screen.width * 0.1f, Screen.height * 0.29f + i * Screen.height * 0.15f, Screen.height * 0.1f, Screen.height * 0.1f);
 			rectA = new Rect(rectTmp.xMax + Screen.width * 0.05f, rectTmp.yMin + 0.2f * styleBtn.fontSize, Screen.width * 0.65f, rectTmp.height);
 
-			GUI.Label(rectA, new GUIContent(choices[mKey[i]]), styleBtn);
+			GUI.Label(rectA, new GUIContent(choices[choiceOrder[i]]), styleBtn);
 
 			// Clicks during the answer display are ignored.
-			if (GUI.Button(rectTmp, (mKey[i] == selectItem) ? txtCheckTmp : txtNotCheck, styleABtn) && !checkAnim)
-				selectItem = mKey[i];
+			if (GUI.Button(rectTmp, (choiceOrder[i] == selectItem) ? txtCheckTmp : txtNotCheck, styleABtn) && !checkAnim)
+				selectItem = choiceOrder[i];
 		}
 
 		// User has validate his/her choice
@@ -242,7 +242,7 @@ public class QuestionsGeneric : MonoBehaviour
 		// each answer, so none repeats.
 		currentQuestion = UnityEngine.Random.Range(0, listQuestions.Count);
 		currentCorrect = listQuestions[currentQuestion].Correct;
-		mKey = Shuffle(mKey);
+		choiceOrder = Shuffle(choiceOrder);
 
 		txtCheckTmp = txtCheck;
 	}
