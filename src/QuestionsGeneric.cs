@@ -62,7 +62,7 @@ public class QuestionsGeneric : MonoBehaviour
 	public int remainQuestion = MAX_QUESTION;
 	public int 	pointToDecrease = MAX_QUESTION;
 
-	Texture 	txtCheckTmp;
+	Texture 	txtSelected;
 	
 	List<Question> listQuestions;
 
@@ -141,7 +141,7 @@ public class QuestionsGeneric : MonoBehaviour
 		styleQ.fixedWidth = Screen.width * 0.8f;
 		styleQ.contentOffset = new Vector2(Screen.width * 0.05f, 0);
 
-		txtCheckTmp = txtCheck;
+		txtSelected = txtCheck;
 	}
 
 	/// <summary>
@@ -200,7 +200,7 @@ public class QuestionsGeneric : MonoBehaviour
 			GUI.Label(rectA, new GUIContent(choices[choiceOrder[i]]), styleBtn);
 
 			// Clicks during the answer display are ignored.
-			if (GUI.Button(rectTmp, (choiceOrder[i] == selectItem) ? txtCheckTmp : txtNotCheck, styleABtn) && !checkAnim)
+			if (GUI.Button(rectTmp, (choiceOrder[i] == selectItem) ? txtSelected : txtNotCheck, styleABtn) && !checkAnim)
 				selectItem = choiceOrder[i];
 		}
 
@@ -244,7 +244,7 @@ public class QuestionsGeneric : MonoBehaviour
 		currentCorrect = listQuestions[currentQuestion].Correct;
 		choiceOrder = Shuffle(choiceOrder);
 
-		txtCheckTmp = txtCheck;
+		txtSelected = txtCheck;
 	}
 
 	/// <summary>
@@ -262,7 +262,7 @@ public class QuestionsGeneric : MonoBehaviour
 		}
 		// User has been right
 		else
-			txtCheckTmp = txtRightAnswer;
+			txtSelected = txtRightAnswer;
 
 		yield return new WaitForSeconds(2.0f);
 		// Removal happens after the delay, because OnGUI still reads this question while the
